@@ -26,7 +26,7 @@ public class UIGameController : MonoBehaviour
 
     }
 
-    private void ShowInfoPanel(bool isShow)
+    public void ShowInfoPanel(bool isShow)
     {
         // The engine force text is hidden while the info panel is shown.
         EngineForceView.gameObject.SetActive(!isShow);

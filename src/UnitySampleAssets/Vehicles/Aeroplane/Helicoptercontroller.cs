@@ -51,6 +51,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
                 // 1.2.
                 HelicopterSound.pitch = Mathf.Clamp(value / 20, 0, 1.2f);
                 _engineForce = value;
+                UIGameController.runtime.EngineForceView.text = value.ToString("0.0");
             }
         }
 
@@ -231,6 +232,12 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
         //Helikopterin her hangi bir harekete başlangıcı ve bitişi
         public void TiltProcess()
         {
+            // The model eases toward leaning forward/back with hMove.y and sideways with hMove.x,
+            // keeping its heading.
+            hTilt.x = Mathf.Lerp(hTilt.x, hMove.x * TurnTiltForce, Time.fixedDeltaTime);
+            hTilt.y = Mathf.Lerp(hTilt.y, hMove.y * ForwardTiltForce, Time.fixedDeltaTime);
+            Transform model = HelicopterModel.transform;
+            model.localRotation = Quaternion.Euler(hTilt.y, model.localRotation.eulerAngles.y, -hTilt.x);
         }
         
         public void OnKeyPressed(PressedKeyCode[] obj)  //Kontrol paneli basılı moddayken yerdelikken
