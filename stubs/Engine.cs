@@ -162,7 +162,7 @@ namespace UnityEngine
                 Call(b, "Start");
             }
             Send("FixedUpdate");
-            foreach (Rigidbody body in objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Rigidbody>()).ToArray())
+            foreach (Rigidbody body in Active<Rigidbody>())
             {
                 body.Step(Time.fixedDeltaTime);
             }
@@ -177,10 +177,16 @@ namespace UnityEngine
             Input.before = new HashSet<KeyCode>(Input.held);
         }
 
+        // The components of active objects.
+        private static T[] Active<T>()
+        {
+            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToArray();
+        }
+
         // The enabled scripts of active objects.
         private static MonoBehaviour[] Live()
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray();
+            return Active<MonoBehaviour>().Where(b => b.enabled).ToArray();
         }
 
         private static void Send(string methodName)
