@@ -27,8 +27,8 @@ public class PedestrianController : MonoBehaviour {
 
     void UpdateSpeed(out float carSpeed)
     {
-        // Only the world z velocity is reported as speed.
-        carSpeed = body.velocity.z;
+        // The speed along the walker's own forward axis.
+        carSpeed = (Quaternion.Inverse(transform.rotation) * body.velocity).z;
     }
 
     void OnAIUpdate(float steering, float brake, float throttle, bool isUpSideDown)

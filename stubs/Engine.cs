@@ -284,10 +284,9 @@ namespace UnityEngine
             return held.Contains(key);
         }
 
-        // Takes the KeyCode's name: true in the frame the key went down.
-        public static bool GetKeyDown(string name)
+        // True in the frame the key went down.
+        public static bool GetKeyDown(KeyCode key)
         {
-            KeyCode key = Enum.Parse<KeyCode>(name);
             return held.Contains(key) && !before.Contains(key);
         }
     }

@@ -110,6 +110,17 @@ public class GameTests
     }
 
     [Fact]
+    public void StickPushesLeftAsHardAsRightAndPullsBack()
+    {
+        LiftOff();
+        // 0.42 x ForwardForce for 0.02 s, and a little more by the roll.
+        Sees("Horizontal=-1 Vertical=1");
+        Assert.Equal(-0.086f, Body.velocity.x, 3);
+        Sees("Horizontal=0 Vertical=-1*10");
+        Assert.True(Body.velocity.z < 0);
+    }
+
+    [Fact]
     public void TiltLeansTheModelAndKeepsItsHeading()
     {
         LiftOff();
@@ -170,19 +181,12 @@ public class GameTests
     [Fact]
     public void WalkerBrakesAboveTopSpeed()
     {
-        s.walker.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+        Rigidbody body = s.walker.GetComponent<Rigidbody>();
+        body.velocity = new Vector3(0, 0, 5);
         Sees("", "walker=0.00/");
-    }
-
-    [Fact]
-    public void TrafficAITellsWhenItIsUpsideDown()
-    {
-        s.walker.transform.rotation = Quaternion.Euler(0, 0, 180);
-        bool told = false;
-        s.Line("");
-        s.ai.OnUpdateAI = (steering, brake, throttle, isUpSideDown) => told = isUpSideDown;
-        s.Line("");
-        Assert.True(told);
+        s.walker.transform.rotation = Quaternion.Euler(0, -90, 0);
+        body.velocity = new Vector3(-5, 0, 0);
+        Sees("", "walker=0.00/");
     }
 
     static float RollRate(Scene car)

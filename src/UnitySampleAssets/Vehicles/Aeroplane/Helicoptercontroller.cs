@@ -119,7 +119,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
                 hTurn = Mathf.Lerp(hTurn, tempF, Time.fixedDeltaTime * TurnForce);
 
                 HelicopterModel.AddRelativeTorque(0, hTurn * HelicopterModel.mass, 0);
-                HelicopterModel.AddRelativeForce(Vector3.back * Mathf.Max(0f, (hMove.y * ForwardForce * HelicopterModel.mass)));
+                HelicopterModel.AddRelativeForce(Vector3.back * Mathf.Max(0f, (-hMove.y * ForwardForce * HelicopterModel.mass)));
                
                 tempY = Time.fixedDeltaTime;
                 hMove.y += tempY * 1;
@@ -148,7 +148,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
                 hTurn = Mathf.Lerp(hTurn, tempF, Time.fixedDeltaTime * TurnForce);
 
                 HelicopterModel.AddRelativeTorque(0, hTurn * HelicopterModel.mass, 0);
-                HelicopterModel.AddRelativeForce(Vector3.left * Mathf.Max(0f, (hMove.y * TurnTiltForce * HelicopterModel.mass)));
+                HelicopterModel.AddRelativeForce(Vector3.left * Mathf.Max(0f, (hMove.y * ForwardForce * HelicopterModel.mass)));
                 tempX = -Time.fixedDeltaTime;
                 hMove.x += tempX * 1.5f;
                  hMove.x = Mathf.Clamp(hMove.x, -1.5f, 1.5f); 
@@ -419,7 +419,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
 
         public void scrol()
         {
-            if (Input.GetKeyDown("UpArrow"))
+            if (Input.GetKeyDown(KeyCode.UpArrow))
             {
                 LiftProcess();
             }
