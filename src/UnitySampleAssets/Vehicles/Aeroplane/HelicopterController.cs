@@ -179,7 +179,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
                  getaxis();
                 getallaxiskey(horizontal, vertical);
                 TiltProcess();
-                FarwardMove();
+                ForwardMove();
                 MoveProcess();
                 
             }
@@ -204,7 +204,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
 
         }
 
-        public void FarwardMove()
+        public void ForwardMove()
         {
             
             HelicopterModel.AddRelativeForce(Vector3.forward * Mathf.Max(0f, (hMove.y * ForwardForce * HelicopterModel.mass)));
