@@ -157,17 +157,6 @@ namespace UnityEngine
         public static Color red { get { return new Color { r = 1, a = 1 }; } }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
-    }
-
     public struct RaycastHit
     {
         public float distance;

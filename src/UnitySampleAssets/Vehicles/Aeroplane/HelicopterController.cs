@@ -122,7 +122,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
                 HelicopterModel.AddRelativeForce(Vector3.back * Mathf.Max(0f, (-hMove.y * ForwardForce * HelicopterModel.mass)));
                
                 tempY = Time.fixedDeltaTime;
-                hMove.y += tempY * 1;
+                hMove.y += tempY;
                 hMove.y = Mathf.Clamp(hMove.y, -1f, 1);
                 Debug.Log("vertical negative");
             }
@@ -160,7 +160,6 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
         {
             //Heliptor Uçuyorken sesin aktif olmasını sağlar
 
-            Ray groundCheck = new Ray(transform.position - Vector3.up * 10, -Vector3.up);    //Helikopterin yerdemi havadamı olduğunu anlıyor
             RaycastHit hitGround;
 
             if (Physics.Raycast(transform.position, -Vector3.up, out hitGround))
@@ -175,7 +174,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
 
                 // Stick input, movement and sound run only while airborne. Lift runs every step,
                 // so the helicopter can leave the ground.
-                this.HelicopterSound.GetComponent<AudioSource>().enabled=true;
+                HelicopterSound.enabled=true;
                  getaxis();
                 getallaxiskey(horizontal, vertical);
                 TiltProcess();
@@ -185,7 +184,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
             }
             else
             {
-                this.HelicopterSound.GetComponent<AudioSource>().enabled=false;
+                HelicopterSound.enabled=false;
             }
 
             //Lift calculating
@@ -217,13 +216,13 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
         {
             // The slider value is added to engine force on every physics step, so rotor speed and
             // pitch keep rising while the slider is above zero.
-            EngineForce = EngineForce + s.GetComponent<Slider>().value;
+            EngineForce = EngineForce + s.value;
 
             // Lift fades with height; at y=20 and EffectiveHeight 100 the factor is 0.4-0.2 = 0.2.
             float upermod = 0.4f - Mathf.Clamp(HelicopterModel.transform.position.y / EffectiveHeight, 0, 1);
             // Mathf.Lerp clamps its t to 0..1, so from 40% of EffectiveHeight upward the lift is
             // zero.
-            upermod = Mathf.Lerp(0, EngineForce * s.GetComponent<Slider>().value, upermod) * HelicopterModel.mass;
+            upermod = Mathf.Lerp(0, EngineForce * s.value, upermod) * HelicopterModel.mass;
             HelicopterModel.AddRelativeForce(Vector3.up * upermod);
         }
 
@@ -381,7 +380,7 @@ namespace UnitySampleAssets.Vehicles.Aeroplane
             // Entering a trigger tagged Helipark shows the stretcher; the tag must match exactly.
             if(other.gameObject.tag == "Helipark")
             {
-                stretcher.gameObject.SetActive(true);
+                stretcher.SetActive(true);
             }
         }
 
